@@ -1,0 +1,159 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Text.RegularExpressions;
+
+public class youMyLike : MonoBehaviour {
+
+    public string txtFileLink;
+    public GameObject CanvasToHide;
+    public Image img;
+    public Image blackBg;
+    public bool change = true;
+    private WWW imglink2;
+    private WWW w;
+    private bool startLoadImage = false;
+    private bool LoadingTxtIsDone = false;
+    private bool LoadingImageIsDone = false;
+    private bool errorYes = false;
+    private bool imageChnagedSuccessfully = false;
+    string txtContent;
+    string imgLink;
+    string appLink;
+    string enabledd = string.Empty;
+    public string packageName;
+    private bool startOpacity;
+    private float banOpacity = 0f;
+    void Awake()
+    {
+        if (change)
+            StartCoroutine(Check(txtFileLink));
+    }
+
+    void Start()
+    {
+    }
+    void Update()
+    {
+        if (change)
+        {
+            // imgLink starts null, which also passes this test, so the LoadingTxtIsDone check is
+            // what holds the image request back.
+            if (imgLink != "" && !startLoadImage)
+            {
+                if (LoadingTxtIsDone && !errorYes)
+                {
+                    StartCoroutine(loadImage());
+                    startLoadImage = true;
+                }
+            }
+            if (!imageChnagedSuccessfully && !errorYes)
+            {
+                changeImage();
+            }
+        }
+        if(startOpacity)
+            if (banOpacity < 1)
+            {
+                // At 0.15 per frame the image passes full opacity after 7 frames, while the
+                // backdrop stops at 0.75.
+                banOpacity += 0.15f;
+                img.color = new Color(1f, 1f, 1f, banOpacity);
+                if(banOpacity<0.8f)
+                    blackBg.color = new Color(0f, 0f, 0f, banOpacity);
+
+            }
+    }
+
+
+    IEnumerator Check(string txtLink)
+    {
+        w = new WWW(txtLink);
+        yield return w;
+        if (w.isDone)
+            LoadingTxtIsDone = true;
+
+        if (w.error != null)
+        {
+            Debug.Log("Error .. " + w.error);
+            errorYes = true;
+            // Forcing "0" keeps ShowCanvas from showing a banner when the text fails to load.
+            enabledd = "0";
+        }
+        else
+        {
+            string MyText = w.text;
+            string[] MyStringLines = Regex.Split(MyText, "\r\n|\r|\n");
+            txtContent = w.text;
+            // A body of exactly "0" means no promotion; errorYes then blocks the image load and
+            // sends taps to the game's own store page.
+            if (w.text != "0")
+            {
+                imgLink = MyStringLines[0];
+                appLink = MyStringLines[1];
+                if (MyStringLines.Length > 2)
+                {
+                    enabledd = MyStringLines[2];
+                }
+            }
+            else
+                errorYes = true;
+        }
+    }
+    IEnumerator loadImage()
+    {
+        imglink2 = new WWW(imgLink);
+        yield return imglink2;
+        if (imglink2.isDone)
+            LoadingImageIsDone = true;
+
+        if (imglink2.error != null)
+        {
+            Debug.Log("Error .. " + imglink2.error);
+            errorYes = true;
+        }
+    }
+    public void changeImage()
+    {
+        if (startLoadImage && !errorYes)
+        {
+            if (LoadingImageIsDone)
+            {
+                if (!imageChnagedSuccessfully)
+                {
+                	img.sprite = Sprite.Create(imglink2.texture, new Rect(0, 0, imglink2.texture.width, imglink2.texture.height), new Vector2(0, 0));
+                    imageChnagedSuccessfully = true;
+                }
+            }
+        }
+    }
+    public void close_youMyLike_Canvas()
+    {
+        CanvasToHide.SetActive(false);
+        // Resetting banOpacity lets the next ShowCanvas fade in from transparent.
+        img.color = new Color(1f, 1f, 1f, 0);
+        blackBg.color = new Color(0f, 0f, 0f, 0);
+        banOpacity = 0f;
+        startOpacity = false;
+    }
+    public void GoToApp()
+    {
+        if (appLink == null || errorYes)
+        { Application.OpenURL("market://details?id=" + packageName); }
+        else
+        { Application.OpenURL(appLink); }
+    }
+    public IEnumerator ShowCanvas()
+    {
+        yield return new WaitForSeconds(0.1f);
+        if (enabledd != "0")
+        {
+            CanvasToHide.SetActive(true);
+            startOpacity = true;
+
+        }
+
+    }
+
+}

@@ -91,14 +91,14 @@ public class youMyLike : MonoBehaviour {
             if (w.text != "0")
             {
                 imgLink = MyStringLines[0];
-                appLink = MyStringLines[1];
+                appLink = MyStringLines.Length > 1 ? MyStringLines[1] : null;
                 if (MyStringLines.Length > 2)
                 {
                     enabledd = MyStringLines[2];
                 }
             }
             else
-                errorYes = true;
+            { errorYes = true; enabledd = "0"; }
         }
     }
     IEnumerator loadImage()

@@ -32,7 +32,7 @@ public class ConsoleTests
     [Fact]
     public void BannerLoadsFadesInOpensPromotedAppAndCloses()
     {
-        youMyLike banner = Banner("1");
+        youMyLike banner = Banner("{0}\n{1}\n1");
         RunFrames(banner, () => banner.img.sprite != null);
         Assert.Equal(new Rect(0, 0, 320, 50), banner.img.sprite.rect);
         banner.StartCoroutine(banner.ShowCanvas());
@@ -49,10 +49,11 @@ public class ConsoleTests
 
     [Theory]
     [InlineData(null, OwnPage)]
-    [InlineData("0", OtherApp)]
-    public void NoPromotionKeepsBannerHidden(string thirdLine, string opened)
+    [InlineData("{0}\n{1}\n0", OtherApp)]
+    [InlineData("0", OwnPage)]
+    public void NoPromotionKeepsBannerHidden(string text, string opened)
     {
-        youMyLike banner = Banner(thirdLine);
+        youMyLike banner = Banner(text);
         RunFrames(banner, () => false);
         banner.StartCoroutine(banner.ShowCanvas());
         RunFrames(banner, () => false);
@@ -61,14 +62,14 @@ public class ConsoleTests
         Assert.Equal(opened, LastLine());
     }
 
-    // A null thirdLine names a missing promo text.
-    private static youMyLike Banner(string thirdLine)
+    // A null text names a missing promo text.
+    private static youMyLike Banner(string text)
     {
         string file = "/missing/promo.txt";
-        if (thirdLine != null)
+        if (text != null)
         {
             file = Path.GetTempFileName();
-            File.WriteAllText(file, new Uri(AppContext.BaseDirectory + "banner.png") + "\n" + OtherApp + "\n" + thirdLine);
+            File.WriteAllText(file, string.Format(text, new Uri(AppContext.BaseDirectory + "banner.png"), OtherApp));
         }
         youMyLike banner = new youMyLike { txtFileLink = new Uri(file).AbsoluteUri, CanvasToHide = new GameObject(), img = new Image(), blackBg = new Image(), packageName = "com.example.game" };
         banner.CanvasToHide.SetActive(false);

@@ -17,7 +17,7 @@ public class youMyLike : MonoBehaviour {
     private bool LoadingTxtIsDone = false;
     private bool LoadingImageIsDone = false;
     private bool errorYes = false;
-    private bool imageChnagedSuccessfully = false;
+    private bool imageChangedSuccessfully = false;
     string txtContent;
     string imgLink;
     string appLink;
@@ -48,7 +48,7 @@ public class youMyLike : MonoBehaviour {
                     startLoadImage = true;
                 }
             }
-            if (!imageChnagedSuccessfully && !errorYes)
+            if (!imageChangedSuccessfully && !errorYes)
             {
                 changeImage();
             }
@@ -120,10 +120,10 @@ public class youMyLike : MonoBehaviour {
         {
             if (LoadingImageIsDone)
             {
-                if (!imageChnagedSuccessfully)
+                if (!imageChangedSuccessfully)
                 {
                 	img.sprite = Sprite.Create(imglink2.texture, new Rect(0, 0, imglink2.texture.width, imglink2.texture.height), new Vector2(0, 0));
-                    imageChnagedSuccessfully = true;
+                    imageChangedSuccessfully = true;
                 }
             }
         }

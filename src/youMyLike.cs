@@ -83,8 +83,7 @@ public class youMyLike : MonoBehaviour {
         }
         else
         {
-            string MyText = w.text;
-            string[] MyStringLines = Regex.Split(MyText, "\r\n|\r|\n");
+            string[] MyStringLines = Regex.Split(w.text, "\r\n|\r|\n");
             txtContent = w.text;
             // A body of exactly "0" means no promotion; errorYes then blocks the image load and
             // sends taps to the game's own store page.

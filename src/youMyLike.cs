@@ -11,7 +11,7 @@ public class youMyLike : MonoBehaviour {
     public Image img;
     public Image blackBg;
     public bool change = true;
-    private WWW imglink2;
+    private WWW imgDownload;
     private WWW w;
     private bool startLoadImage = false;
     private bool LoadingTxtIsDone = false;
@@ -102,14 +102,14 @@ public class youMyLike : MonoBehaviour {
     }
     IEnumerator loadImage()
     {
-        imglink2 = new WWW(imgLink);
-        yield return imglink2;
-        if (imglink2.isDone)
+        imgDownload = new WWW(imgLink);
+        yield return imgDownload;
+        if (imgDownload.isDone)
             LoadingImageIsDone = true;
 
-        if (imglink2.error != null)
+        if (imgDownload.error != null)
         {
-            Debug.Log("Error .. " + imglink2.error);
+            Debug.Log("Error .. " + imgDownload.error);
             errorYes = true;
         }
     }
@@ -121,7 +121,7 @@ public class youMyLike : MonoBehaviour {
             {
                 if (!imageChangedSuccessfully)
                 {
-                	img.sprite = Sprite.Create(imglink2.texture, new Rect(0, 0, imglink2.texture.width, imglink2.texture.height), new Vector2(0, 0));
+                	img.sprite = Sprite.Create(imgDownload.texture, new Rect(0, 0, imgDownload.texture.width, imgDownload.texture.height), new Vector2(0, 0));
                     imageChangedSuccessfully = true;
                 }
             }
